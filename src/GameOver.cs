@@ -37,8 +37,8 @@ public class GameOver : MonoBehaviour {
 		resolutionIndependent();
 
 		//for result scene
-		distTxt.text=	HudText.mee.kiloMeter.ToString()+"."+HudText.mee.meter.ToString()+" kms";
-		// The meter part is not zero-padded, so 2 km 5 m shows as "2.5".
+		distTxt.text=	HudText.mee.kiloMeter.ToString()+"."+HudText.mee.meter.ToString("000")+" kms";
+		// The meter part is zero-padded to three digits, so 2 km 5 m shows as "2.005".
 		overTakesTxt.text=HudText.mee.overTakes.ToString();
 		coinTxt.text=HudText.mee.coins.ToString();
 		scoreTxt.text=HudText.mee.score.ToString();

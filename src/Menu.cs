@@ -95,6 +95,11 @@ public class Menu : MonoBehaviour
              {
                  print("No ads");
              }
+             if (hit.collider.name == "Play" && Input.GetMouseButtonDown(0))
+             {
+                 menuBackTween();
+                 Invoke("LoadNextPage", 1);
+             }
         }
     }
 }

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlayArea : MonoBehaviour {
+
+	public static PlayArea mee;
+	public bool GameIsStarted;
+	void Awake () 
+	{
+		mee = this;
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlayerCar : MonoBehaviour {
+
+	public static PlayerCar mee;
+	public Transform backAnchor;
+	void Awake () 
+	{
+		mee = this;
+	}
+}
