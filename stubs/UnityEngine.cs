@@ -394,7 +394,7 @@ namespace UnityEngine
 			foreach (var b in live.Where (b => b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy))
 				b.Call ("Update");
 			foreach (var c in invokes.ToList ()) {
-				if (c.target.destroyed || c.target.gameObject.destroyed)
+				if (c.target.destroyed)
 					invokes.Remove (c);
 				else if (Due (c.at)) {
 					if (c.every > 0)
