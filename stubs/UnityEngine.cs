@@ -377,21 +377,22 @@ namespace UnityEngine
 			}
 		}
 
-		static bool Due (float at) => at <= Time.time + 1e-4f;
+		internal static bool Due (float at) => at <= Time.time + 1e-4f;
 
 		// One frame: Awake, Start, Update, due Invokes and Destroys, then the clock, input and a pending load.
 		public static void RunFrame ()
 		{
 			var live = GameObject.all.Where (g => g.activeInHierarchy).SelectMany (g => g.comps).OfType<MonoBehaviour> ().ToList ();
+			bool Runs (MonoBehaviour b) => b.enabled && !b.destroyed && b.gameObject.activeInHierarchy;
 			foreach (var b in live.Where (b => !b.awake)) {
 				b.awake = true;
 				b.Call ("Awake");
 			}
-			foreach (var b in live.Where (b => !b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy)) {
+			foreach (var b in live.Where (b => !b.started && Runs (b))) {
 				b.started = true;
 				b.Call ("Start");
 			}
-			foreach (var b in live.Where (b => b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy))
+			foreach (var b in live.Where (b => b.started && Runs (b)))
 				b.Call ("Update");
 			foreach (var c in invokes.ToList ()) {
 				if (c.target.destroyed)

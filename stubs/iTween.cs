@@ -38,7 +38,7 @@ public class iTween : MonoBehaviour
 
 	void Update ()
 	{
-		if (start == null && Time.time < begin - 1e-4f)
+		if (start == null && !Application.Due (begin))
 			return;
 		start ??= from ();
 		float f = time <= 0 ? 1 : Math.Min (1, (Time.time - begin) / time);
