@@ -58,18 +58,22 @@ public class Coin : MonoBehaviour
 			gameObject.transform.position = new Vector3 (poses [myRandomPos].transform.localPosition.x, poses [myRandomPos].transform.position.y, poses [myRandomPos].transform.position.z);
 		}
 		if (currntRow == "R2") {
+			myRandomPos = Random.Range (0, poses2.Length);
 			gameObject.SetActive (true);
 			gameObject.transform.position = new Vector3 (poses2 [myRandomPos].transform.localPosition.x, poses2 [myRandomPos].transform.position.y, poses2 [myRandomPos].transform.position.z);
 		}
 		if (currntRow == "R3") {
+			myRandomPos = Random.Range (0, poses3.Length);
 			gameObject.SetActive (true);
 			gameObject.transform.position = new Vector3 (poses3 [myRandomPos].transform.localPosition.x, poses3 [myRandomPos].transform.position.y, poses3 [myRandomPos].transform.position.z);
 		}
 		if (currntRow == "R4") {
+			myRandomPos = Random.Range (0, poses4.Length);
 			gameObject.SetActive (true);
 			gameObject.transform.position = new Vector3 (poses4 [myRandomPos].transform.localPosition.x, poses4 [myRandomPos].transform.position.y, poses4 [myRandomPos].transform.position.z);
 		}
 		if (currntRow == "R5") {
+			myRandomPos = Random.Range (0, poses5.Length);
 			gameObject.SetActive (true);
 			gameObject.transform.position = new Vector3 (poses5 [myRandomPos].transform.localPosition.x, poses5 [myRandomPos].transform.position.y, poses5 [myRandomPos].transform.position.z);
 		}

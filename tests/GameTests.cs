@@ -121,6 +121,14 @@ public class GameTests
 		Host.Do ("send Coin2 OnTriggerEnter targetBack");
 		Assert.Contains (other.transform.position, new[] { -2, 0, 2 }.Select (x => new Vector3 (x, 0.5f, 140)));
 		Assert.Equal (1, HudText.mee.coins);
+		// A row with fewer spots than row 1 picks among its own spots.
+		var coin2 = other.GetComponent<Coin> ();
+		coin2.poses2 = coin2.poses2.Take (1).ToArray ();
+		for (int i = 0; i < 10; i++) {
+			other.transform.position = new Vector3 (9, 9, 9);
+			Host.Do ("send Coin2 OnTriggerEnter targetBack");
+			Assert.Equal (new Vector3 (-2, 0.5f, 140), other.transform.position);
+		}
 	}
 
 	[Fact]
