@@ -37,7 +37,7 @@ public class Coin : MonoBehaviour
 	void CoinCollected ()
 	{
 		AudioSource.PlayClipAtPoint (coinSound, GameObject.FindWithTag ("MainCamera").transform.position);
-		GameObject ball = (GameObject)Instantiate (Resources.Load ("Coin+10"), transform.position, Quaternion.AngleAxis (180, new Vector3 (0, 0, 0)));
+		Instantiate (Resources.Load ("Coin+10"), transform.position, Quaternion.AngleAxis (180, new Vector3 (0, 0, 0)));
 		// SpawnAgain is called by name, so renaming it stops the coin from ever coming back.
 		Invoke ("SpawnAgain", 2);
 		gameObject.SetActive (false);

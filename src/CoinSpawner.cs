@@ -21,7 +21,7 @@ public class CoinSpawner : MonoBehaviour {
 		// Static, so it holds the last pick from whichever spawner ran last.
 		myRandomPos = Random.Range (0,pos.Length);
 		posMe = new Vector3(pos[myRandomPos].transform.localPosition.x,pos[myRandomPos].transform.position.y,pos[myRandomPos].transform.position.z);
-		GameObject ball = (GameObject)Instantiate(Resources.Load ("Coin"), posMe, Quaternion.AngleAxis(0, new Vector3 (280, 180, 0)));
+		Instantiate(Resources.Load ("Coin"), posMe, Quaternion.AngleAxis(0, new Vector3 (280, 180, 0)));
 	
 	}
 }
