@@ -84,11 +84,11 @@ public class GameOverUI : MonoBehaviour
 		setUiDeActive ();
 		Invoke ("setUiActive", 1.4f);
 		// Font size follows screen width, for example 1080 / 30 = 36.
-		distTxt.fontSize = (int)Screen.width / 30;
-		overTakesTxt.fontSize = (int)Screen.width/30;
-		coinTxt.fontSize = (int)Screen.width/30;
-		scoreTxt.fontSize = (int)Screen.width/30;
-		moneyTxt.fontSize = (int)Screen.width/30;
+		distTxt.fontSize = Screen.width / 30;
+		overTakesTxt.fontSize = Screen.width/30;
+		coinTxt.fontSize = Screen.width/30;
+		scoreTxt.fontSize = Screen.width/30;
+		moneyTxt.fontSize = Screen.width/30;
 	}
 	void setUiActive()
 	{
