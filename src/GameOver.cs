@@ -12,10 +12,10 @@ public class GameOver : MonoBehaviour {
 
 	public GUITexture[] allTextures;
 	
-	private float xval;
-	private float xdashval;
-	private float ydashval;
-	private float zval;
+	private float aspectRatio;
+	private float scaledWidth;
+	private float widthDivisor;
+	private float heightDivisor;
 
 	
 	public static  GameOver mee;
@@ -84,7 +84,7 @@ public class GameOver : MonoBehaviour {
 				// 400x200. The current inset is the input, so running this twice would scale
 				// twice.
 				buttoncalculations(sprite.pixelInset.width,sprite.pixelInset.height,800,1280);
-				sprite.pixelInset=new Rect(-(Screen.width/ydashval)/2,-(Screen.width/zval)/2,(Screen.width/ydashval),(Screen.width/zval));
+				sprite.pixelInset=new Rect(-(Screen.width/widthDivisor)/2,-(Screen.width/heightDivisor)/2,(Screen.width/widthDivisor),(Screen.width/heightDivisor));
 			}
 			else
 			{
@@ -105,28 +105,28 @@ public class GameOver : MonoBehaviour {
 	}
 	
 	
-	void xfun(float buttonwidth,float buttonheight)
+	void calcAspectRatio(float buttonwidth,float buttonheight)
 	{
-		xval=buttonwidth/buttonheight;
+		aspectRatio=buttonwidth/buttonheight;
 	}
-	void xdashfun(float buttonwidth,float pageres,float minscreen)
+	void calcScaledWidth(float buttonwidth,float pageres,float minscreen)
 	{
-		xdashval=(buttonwidth*minscreen)/(pageres);
-	}
-	
-	void ydashfun(float minscreen,float xdashval)
-	{
-		ydashval=minscreen/xdashval;
+		scaledWidth=(buttonwidth*minscreen)/(pageres);
 	}
 	
-	void zfun(){
-		zval=xval*ydashval;
+	void calcWidthDivisor(float minscreen,float scaledWidth)
+	{
+		widthDivisor=minscreen/scaledWidth;
+	}
+	
+	void calcHeightDivisor(){
+		heightDivisor=aspectRatio*widthDivisor;
 	}
 	void buttoncalculations(float buttonwidth,float buttonheight,float pageres,float minscreen)
 	{
-		xfun(buttonwidth,buttonheight);
-		xdashfun(buttonwidth,pageres,minscreen);
-		ydashfun(minscreen,xdashval);
-		zfun();
+		calcAspectRatio(buttonwidth,buttonheight);
+		calcScaledWidth(buttonwidth,pageres,minscreen);
+		calcWidthDivisor(minscreen,scaledWidth);
+		calcHeightDivisor();
 	}
 }
